@@ -14,24 +14,24 @@ namespace mellevan.web.shared.navigation.Helpers
     public static class NavigationItemHelper
     {
         /// <summary>
-        /// name is a resource key, not display text; applicationAreas is passed straight to
+        /// resourceKey is a resource key, not display text; applicationAreas is passed straight to
         /// getTagsAsync, including when left null.
         /// </summary>
-        public static async Task<NavigationItemModel> CreateNavigationItemModelAsync(ILanguageService languageService, Func<ApplicationArea[], Task<IList<string>>> getTagsAsync, ApplicationArea applicationArea, CultureInfo cultureInfo, string name, string url, string glyphName = "", string glyphSet = "", string cssClassName = "", IList<NavigationItemModel> children = null, int? sortOrder = null, string onClickEvent = null, ApplicationArea[] applicationAreas = null, bool isParent = false)
+        public static async Task<NavigationItemModel> CreateNavigationItemModelAsync(ILanguageService languageService, Func<ApplicationArea[], Task<IList<string>>> getTagsAsync, ApplicationArea applicationArea, CultureInfo cultureInfo, string resourceKey, string url, string iconName = "", string projectName = "", string controllerName = "", IList<NavigationItemModel> children = null, int? sortOrder = null, string onClickEvent = null, ApplicationArea[] applicationAreas = null, bool isParent = false)
         {
             // Tags are awaited before the label, so a failure in getTagsAsync stops the lookup of
             // the translation.
             var tags = await getTagsAsync(applicationAreas);
             // The translated text for the given culture becomes the entry's Name.
-            var description = await languageService.GetResourceByNameAsync(name, cultureInfo);
+            var description = await languageService.GetResourceByNameAsync(resourceKey, cultureInfo);
             return new NavigationItemModel
             {
                 ApplicationArea = applicationArea,
                 Name = description,
                 Url = url,
-                GlyphName = glyphName,
-                GlyphSet = glyphSet,
-                ClassName = cssClassName,
+                GlyphName = iconName,
+                GlyphSet = projectName,
+                ClassName = controllerName,
                 Children = children,
                 Tags = tags,
                 SortOrder = sortOrder,

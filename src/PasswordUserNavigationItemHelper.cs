@@ -28,8 +28,8 @@ namespace mellevan.web.shared.navigation.Helpers
                 cultureInfo,
                 "page.shared.nav.security.passwordResetLabel",
                 $"{oldWebsiteUrl}PasswordReset/Index",
-                glyphSet: "",
-                cssClassName: "reset-management",
+                projectName: "",
+                controllerName: "reset-management",
                 applicationAreas: new[] { ApplicationArea.PasswordUser }));
 
             return passwordNavigationItemModels;

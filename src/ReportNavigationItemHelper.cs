@@ -40,7 +40,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     "page.shared.nav.customerSpecific.landaRo.topLevelDashboardLabel",
                     $"{oldWebsiteUrl}ESDashBoard/TopLevelDashboard", "icon-reporting-custom-dashboard", "mp",
                     "reporting", sortOrder: 50,
-                    webAreas: new[] { ApplicationArea.CustomerSpecific });
+                    applicationAreas: new[] { ApplicationArea.CustomerSpecific });
                 reportingChildren.Add(item);
 
                 item = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService,
@@ -49,7 +49,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     "page.shared.nav.customerSpecific.landaRo.targetDashboardLabel",
                     $"{oldWebsiteUrl}ESDashBoard/TargetDashboard", "icon-reporting-custom-dashboard", "mp",
                     "reporting",
-                    webAreas: new[] { ApplicationArea.CustomerSpecific });
+                    applicationAreas: new[] { ApplicationArea.CustomerSpecific });
                 reportingChildren.Add(item);
                 item = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService,
                     getTagsAsync: getTagsAsync,
@@ -57,7 +57,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     "page.shared.nav.customerSpecific.landaRo.statisticDashboardLabel",
                     $"{oldWebsiteUrl}ESDashBoard/StatisticsDashboard", "icon-reporting-custom-dashboard", "mp",
                     "reporting",
-                    webAreas: new[] { ApplicationArea.CustomerSpecific });
+                    applicationAreas: new[] { ApplicationArea.CustomerSpecific });
                 reportingChildren.Add(item);
 
                 item = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService,
@@ -66,7 +66,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     "page.shared.nav.customerSpecific.landaRo.exceptionDashboardLabel",
                     $"{oldWebsiteUrl}ESDashBoard/ExceptionsDashboard", "icon-reporting-custom-dashboard", "mp",
                     "reporting",
-                    webAreas: new[] { ApplicationArea.CustomerSpecific });
+                    applicationAreas: new[] { ApplicationArea.CustomerSpecific });
                 reportingChildren.Add(item);
 
                 item = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService,
@@ -75,7 +75,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     "page.shared.nav.customerSpecific.landaRo.driverDashboardLabel",
                     $"{oldWebsiteUrl}ESDashBoard/DriversDashboard", "icon-reporting-custom-dashboard", "mp",
                     "reporting",
-                    webAreas: new[] { ApplicationArea.CustomerSpecific });
+                    applicationAreas: new[] { ApplicationArea.CustomerSpecific });
                 reportingChildren.Add(item);
 
                 item = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService,
@@ -84,7 +84,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     "page.shared.nav.customerSpecific.landaRo.vdrDashboardLabel",
                     $"{oldWebsiteUrl}ESDashBoard/VDRDashboard", "icon-reporting-custom-dashboard", "mp",
                     "reporting",
-                    webAreas: new[] { ApplicationArea.CustomerSpecific });
+                    applicationAreas: new[] { ApplicationArea.CustomerSpecific });
                 reportingChildren.Add(item);
             }
             else if (userPermissions.HasReportingAccess)
@@ -97,21 +97,21 @@ namespace mellevan.web.shared.navigation.Helpers
                     ApplicationArea.CustomerSpecific, cultureInfo,
                     "page.shared.nav.reporting.customerDashboardLabel",
                     $"{oldWebsiteUrl}Dashboard/CustomerKPI", "icon-reporting-customer-dashboard", "mp", "reporting",
-                    webAreas: new[] { ApplicationArea.CustomerSpecific, ApplicationArea.Orders, ApplicationArea.Jobs, ApplicationArea.ScoredForms });
+                    applicationAreas: new[] { ApplicationArea.CustomerSpecific, ApplicationArea.Orders, ApplicationArea.Jobs, ApplicationArea.ScoredForms });
                 reportingChildren.Add(item);
                 item = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService,
                     getTagsAsync: getTagsAsync,
                     ApplicationArea.CustomerSpecific, cultureInfo,
                     "page.shared.nav.reporting.dynamicDashboardLabel", $"{oldWebsiteUrl}Dashboard/Index",
                     "icon-reporting-dynamic-dashboard", "mp", "reporting",
-                    webAreas: new[] { ApplicationArea.CustomerSpecific });
+                    applicationAreas: new[] { ApplicationArea.CustomerSpecific });
                 reportingChildren.Add(item);
                 item = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService,
                     getTagsAsync: getTagsAsync,
                     ApplicationArea.CustomerSpecific, cultureInfo,
                     "page.shared.nav.reporting.jobDashboardLabel", $"{oldWebsiteUrl}Dashboard/JobsKPI",
                     "icon-reporting-job-dashboard", "mp", "reporting",
-                    webAreas: new[] { ApplicationArea.CustomerSpecific, ApplicationArea.Jobs });
+                    applicationAreas: new[] { ApplicationArea.CustomerSpecific, ApplicationArea.Jobs });
                 reportingChildren.Add(item);
                 item = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService,
                     getTagsAsync: getTagsAsync,
@@ -119,7 +119,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     "page.shared.nav.reporting.scoredFormDashboardLabel",
                     $"{oldWebsiteUrl}Dashboard/ScoredFormsKPI", "icon-reporting-scored-forms-dashboard", "mp",
                     "reporting",
-                    webAreas: new[] { ApplicationArea.CustomerSpecific, ApplicationArea.ScoredForms });
+                    applicationAreas: new[] { ApplicationArea.CustomerSpecific, ApplicationArea.ScoredForms });
                 reportingChildren.Add(item);
             }
 
@@ -133,7 +133,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     "page.shared.nav.reporting.followUpActionDashboardLabel",
                     $"{oldWebsiteUrl}Dashboard/FollowUpActionKPI", "icon-reporting-follow-up-action-dashboard", "mp",
                     "reporting",
-                    webAreas: new[] { ApplicationArea.CustomerSpecific, ApplicationArea.Jobs });
+                    applicationAreas: new[] { ApplicationArea.CustomerSpecific, ApplicationArea.Jobs });
                 reportingChildren.Add(item);
             }
 
@@ -145,7 +145,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     ApplicationArea.CustomerSpecific, cultureInfo,
                     "page.shared.nav.reporting.siteStatusLabel", $"{oldWebsiteUrl}Status/Index",
                     "icon-reporting-site-status-dashboard", "mp", "reporting",
-                    webAreas: new[] { ApplicationArea.CustomerSpecific, ApplicationArea.Orders });
+                    applicationAreas: new[] { ApplicationArea.CustomerSpecific, ApplicationArea.Orders });
                 reportingChildren.Add(item);
             }
 
@@ -158,7 +158,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     ApplicationArea.CustomerSpecific, cultureInfo,
                     "page.shared.nav.customerSpecific.elvonia.weeklyReportingDashboardLabel",
                     $"{oldWebsiteUrl}ElvoniaDashboard/WeekSummaryDashboard", "icon-reporting-custom-dashboard",
-                    "mp", "reporting", webAreas: new[] { ApplicationArea.CustomerSpecific });
+                    "mp", "reporting", applicationAreas: new[] { ApplicationArea.CustomerSpecific });
                 reportingChildren.Add(item);
             }
 
@@ -170,7 +170,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     "page.shared.nav.customerSpecific.telnoNex.jobStatusDashboardLabel",
                     $"{oldWebsiteUrl}_TelnoNex/SingleGrid", "icon-reporting-custom-dashboard", "mp",
                     "reporting", sortOrder: 50,
-                    webAreas: new[] { ApplicationArea.CustomerSpecific });
+                    applicationAreas: new[] { ApplicationArea.CustomerSpecific });
                 reportingChildren.Add(item);
             }
 
@@ -182,7 +182,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     "page.shared.nav.customerSpecific.zallezo.onlineWebRequestLabel",
                     $"{oldWebsiteUrl}OnlineWebRequest/Index", "icon-reporting-custom-dashboard", "mp", "reporting",
                     sortOrder: 50,
-                    webAreas: new[] { ApplicationArea.CustomerSpecific });
+                    applicationAreas: new[] { ApplicationArea.CustomerSpecific });
                 reportingChildren.Add(item);
             }
 
@@ -196,7 +196,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     "page.shared.nav.customerSpecific.prirara.priraraDashboardLabel",
                     $"{oldWebsiteUrl}PriraraDashboard/Index", "icon-reporting-custom-dashboard", "mp", "reporting",
                     sortOrder: 50,
-                    webAreas: new[] { ApplicationArea.CustomerSpecific });
+                    applicationAreas: new[] { ApplicationArea.CustomerSpecific });
                 reportingChildren.Add(item);
             }
 
@@ -209,7 +209,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     ApplicationArea.CustomerSpecific, cultureInfo,
                     "page.shared.nav.reporting.webReportLabel", $"{oldWebsiteUrl}WebReport/Index",
                     "icon-reporting-web-reports", "mp", "reporting", sortOrder: 200,
-                    webAreas: new[] { ApplicationArea.CustomerSpecific });
+                    applicationAreas: new[] { ApplicationArea.CustomerSpecific });
                 reportingChildren.Add(item);
             }
 
@@ -220,7 +220,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     ApplicationArea.CustomerSpecific, cultureInfo,
                     "page.shared.nav.reporting.mapLabel", $"{oldWebsiteUrl}Map/Index", "icon-reporting-maps", "mp",
                     "reporting",
-                    webAreas: new[] { ApplicationArea.CustomerSpecific, ApplicationArea.Jobs, ApplicationArea.ScoredForms });
+                    applicationAreas: new[] { ApplicationArea.CustomerSpecific, ApplicationArea.Jobs, ApplicationArea.ScoredForms });
                 reportingChildren.Add(item);
             }
 
@@ -231,7 +231,7 @@ namespace mellevan.web.shared.navigation.Helpers
                 ApplicationArea.CustomerSpecific, cultureInfo,
                 "page.shared.nav.reporting.overviewDashboardLabel", $"{oldWebsiteUrl}Dashboard/Overview",
                 "icon-dashboard-overview", "mp", "reporting",
-                webAreas: new[] { ApplicationArea.CustomerSpecific, ApplicationArea.Jobs, ApplicationArea.ScoredForms });
+                applicationAreas: new[] { ApplicationArea.CustomerSpecific, ApplicationArea.Jobs, ApplicationArea.ScoredForms });
             reportingChildren.Add(item);
             return reportingChildren;
         }

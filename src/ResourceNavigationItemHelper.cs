@@ -26,7 +26,7 @@ namespace mellevan.web.shared.navigation.Helpers
                 getTagsAsync: getTagsAsync,
                 ApplicationArea.Resources, cultureInfo,
                 "page.shared.nav.resource.resourceLabel", $"{oldWebsiteUrl}DocStore/Index", "icon-resources", "mp",
-                "resources", sortOrder: 400, webAreas: new[] { ApplicationArea.Resources, ApplicationArea.Forms });
+                "resources", sortOrder: 400, applicationAreas: new[] { ApplicationArea.Resources, ApplicationArea.Forms });
             resourceChildren.Add(item);
             return resourceChildren;
         }

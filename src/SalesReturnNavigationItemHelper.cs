@@ -34,7 +34,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     getTagsAsync: getTagsAsync,
                     ApplicationArea.SalesAndReturns, cultureInfo,
                     "page.shared.nav.salesAndReturns.order.orderLabel", $"{oldWebsiteUrl}Order/Index", "icon-sales-orders",
-                    "mp", "sales", webAreas: new[] { ApplicationArea.SalesAndReturns });
+                    "mp", "sales", applicationAreas: new[] { ApplicationArea.SalesAndReturns });
                 salesReturnChildren.Add(item);
             }
 
@@ -44,7 +44,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     getTagsAsync: getTagsAsync,
                     ApplicationArea.SalesAndReturns, cultureInfo,
                     "page.shared.nav.salesAndReturns.product.productLabel", $"{oldWebsiteUrl}Product/Index",
-                    "icon-sales-products", "mp", "sales", webAreas: new[] { ApplicationArea.SalesAndReturns });
+                    "icon-sales-products", "mp", "sales", applicationAreas: new[] { ApplicationArea.SalesAndReturns });
                 salesReturnChildren.Add(item);
             }
 
@@ -55,7 +55,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     ApplicationArea.SalesAndReturns, cultureInfo,
                     "page.shared.nav.salesAndReturns.product.categoryLabel",
                     $"{oldWebsiteUrl}ProductCategory/Index", "icon-sales-products-categories", "mp",
-                    "sales", webAreas: new[] { ApplicationArea.SalesAndReturns });
+                    "sales", applicationAreas: new[] { ApplicationArea.SalesAndReturns });
                 salesReturnChildren.Add(item);
             }
 
@@ -69,7 +69,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     getTagsAsync: getTagsAsync,
                     ApplicationArea.SalesAndReturns, cultureInfo,
                     "page.shared.nav.salesAndReturns.vendor.vendorLabel", $"{oldWebsiteUrl}Vendor/Index",
-                    "icon-CRM-site", "mp", "sales", webAreas: new[] { ApplicationArea.SalesAndReturns });
+                    "icon-CRM-site", "mp", "sales", applicationAreas: new[] { ApplicationArea.SalesAndReturns });
                 salesReturnChildren.Add(item);
             }
 
@@ -79,7 +79,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     getTagsAsync: getTagsAsync,
                     ApplicationArea.SalesAndReturns, cultureInfo,
                     "page.shared.nav.salesAndReturns.pricesheetLabel", $"{oldWebsiteUrl}Pricesheet/Index",
-                    "icon-sales-price-sheets", "mp", "sales", webAreas: new[] { ApplicationArea.SalesAndReturns });
+                    "icon-sales-price-sheets", "mp", "sales", applicationAreas: new[] { ApplicationArea.SalesAndReturns });
                 salesReturnChildren.Add(item);
             }
 
@@ -90,7 +90,7 @@ namespace mellevan.web.shared.navigation.Helpers
                     ApplicationArea.SalesAndReturns, cultureInfo,
                     "page.shared.nav.salesAndReturns.order.formLabel",
                     $"{oldWebsiteUrl}OrderForm/Index", "icon-sales-order-forms", "mp", "sales",
-                    webAreas: new[] { ApplicationArea.SalesAndReturns });
+                    applicationAreas: new[] { ApplicationArea.SalesAndReturns });
                 salesReturnChildren.Add(item);
             }
 

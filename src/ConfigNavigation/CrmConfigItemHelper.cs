@@ -37,11 +37,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                 "",
                 "",
                 "config",
-                isExpanded: null,
-                dataId: null,
-                iconColor: null,
+                children: null,
+                sortOrder: null,
+                onClickEvent: null,
                 applicationAreas,
-                isHidden: false));
+                isParent: false));
 
             crmConfigurationChildren.Add(await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync,
               ApplicationArea.CrmConfig,
@@ -51,11 +51,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
               "",
               "",
               "config",
-              isExpanded: null,
-              dataId: null,
-              iconColor: null,
+              children: null,
+              sortOrder: null,
+              onClickEvent: null,
               applicationAreas,
-              isHidden: false));
+              isParent: false));
 
             // Both flags must be true. With either one false, the location and sub-location type
             // entries are both left out and the list holds seven entries instead of nine.
@@ -69,11 +69,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                     "",
                     "",
                     "config",
-                    isExpanded: null,
-                    dataId: null,
-                    iconColor: null,
+                    children: null,
+                    sortOrder: null,
+                    onClickEvent: null,
                     applicationAreas,
-                    isHidden: false));
+                    isParent: false));
 
                 // Sub-location types sit behind the same permission check as location types, so
                 // the two always appear or disappear together.
@@ -85,11 +85,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                     "",
                     "",
                     "config",
-                    isExpanded: null,
-                    dataId: null,
-                    iconColor: null,
+                    children: null,
+                    sortOrder: null,
+                    onClickEvent: null,
                     applicationAreas,
-                    isHidden: false));
+                    isParent: false));
             }
 
             // Contact types and the category entries below are shown whatever the location
@@ -103,11 +103,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                     "",
                     "",
                     "config",
-                    isExpanded: null,
-                    dataId: null,
-                    iconColor: null,
+                    children: null,
+                    sortOrder: null,
+                    onClickEvent: null,
                     applicationAreas,
-                    isHidden: false));
+                    isParent: false));
 
             crmConfigurationChildren.Add(await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync,
                     ApplicationArea.CrmConfig,
@@ -117,11 +117,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                     "",
                     "",
                     "config",
-                    isExpanded: null,
-                    dataId: null,
-                    iconColor: null,
+                    children: null,
+                    sortOrder: null,
+                    onClickEvent: null,
                     applicationAreas,
-                    isHidden: false));
+                    isParent: false));
 
             crmConfigurationChildren.Add(await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync,
                     ApplicationArea.CrmConfig,
@@ -131,11 +131,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                     "",
                     "",
                     "config",
-                    isExpanded: null,
-                    dataId: null,
-                    iconColor: null,
+                    children: null,
+                    sortOrder: null,
+                    onClickEvent: null,
                     applicationAreas,
-                    isHidden: false));
+                    isParent: false));
 
             crmConfigurationChildren.Add(await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync,
                     ApplicationArea.CrmConfig,
@@ -145,11 +145,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                     "",
                     "",
                     "config",
-                    isExpanded: null,
-                    dataId: null,
-                    iconColor: null,
+                    children: null,
+                    sortOrder: null,
+                    onClickEvent: null,
                     applicationAreas,
-                    isHidden: false));
+                    isParent: false));
 
             crmConfigurationChildren.Add(await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync,
                     ApplicationArea.CrmConfig,
@@ -159,11 +159,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                     "",
                     "",
                     "config",
-                    isExpanded: null,
-                    dataId: null,
-                    iconColor: null,
+                    children: null,
+                    sortOrder: null,
+                    onClickEvent: null,
                     applicationAreas,
-                    isHidden: false));
+                    isParent: false));
 
             // Holds seven or nine entries. It is never empty because the unconditional entries are
             // always added.

@@ -34,11 +34,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                      "icon-config-flows",
                      "mp",
                      "config",
-                     isExpanded: null,
-                     dataId: null,
-                     iconColor: null,
+                     children: null,
+                     sortOrder: null,
+                     onClickEvent: null,
                      defaultApplicationAreas,
-                     isHidden: false));
+                     isParent: false));
 
             formConfigurationChildren.Add(await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync,
                      ApplicationArea.FormConfig,
@@ -48,11 +48,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                      "icon-config-grids",
                      "mp",
                      "config",
-                     isExpanded: null,
-                     dataId: null,
-                     iconColor: null,
+                     children: null,
+                     sortOrder: null,
+                     onClickEvent: null,
                      defaultApplicationAreas,
-                     isHidden: false));
+                     isParent: false));
 
             // The lookup and info-data entries share "icon-config-lookups", and the form and
             // notes-and-next-step entries share "icon-config-flows". A shared icon therefore
@@ -65,11 +65,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                      "icon-config-lookups",
                      "mp",
                      "config",
-                     isExpanded: null,
-                     dataId: null,
-                     iconColor: null,
+                     children: null,
+                     sortOrder: null,
+                     onClickEvent: null,
                      defaultApplicationAreas,
-                     isHidden: false));
+                     isParent: false));
 
             formConfigurationChildren.Add(await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync,
                      ApplicationArea.FormConfig,
@@ -79,11 +79,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                      "icon-config-online-queries",
                      "mp",
                      "config",
-                     isExpanded: null,
-                     dataId: null,
-                     iconColor: null,
+                     children: null,
+                     sortOrder: null,
+                     onClickEvent: null,
                      defaultApplicationAreas,
-                     isHidden: false));
+                     isParent: false));
 
             // The path starts with a lowercase "qx", unlike the other paths in this file. Whether
             // that matters depends on how the older site matches routes.
@@ -95,11 +95,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                      "icon-config-lookups",
                      "mp",
                      "config",
-                     isExpanded: null,
-                     dataId: null,
-                     iconColor: null,
+                     children: null,
+                     sortOrder: null,
+                     onClickEvent: null,
                      defaultApplicationAreas,
-                     isHidden: false));
+                     isParent: false));
 
             formConfigurationChildren.Add(await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync,
                      ApplicationArea.FormConfig,
@@ -109,11 +109,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                      "icon-config-question-types",
                      "mp",
                      "config",
-                     isExpanded: null,
-                     dataId: null,
-                     iconColor: null,
+                     children: null,
+                     sortOrder: null,
+                     onClickEvent: null,
                      defaultApplicationAreas,
-                     isHidden: false));
+                     isParent: false));
 
             formConfigurationChildren.Add(await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync,
                      ApplicationArea.FormConfig,
@@ -123,11 +123,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                      "icon-config-flows",
                      "mp",
                      "config",
-                     isExpanded: null,
-                     dataId: null,
-                     iconColor: null,
+                     children: null,
+                     sortOrder: null,
+                     onClickEvent: null,
                      defaultApplicationAreas,
-                     isHidden: false));
+                     isParent: false));
 
             // Always seven entries, in the order they were added.
             return formConfigurationChildren;

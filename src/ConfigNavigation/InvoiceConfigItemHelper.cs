@@ -35,11 +35,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                             "icon-invoicing-line-types",
                             "mp",
                             "config",
-                            isExpanded: null,
-                            dataId: null,
-                            iconColor: null,
+                            children: null,
+                            sortOrder: null,
+                            onClickEvent: null,
                             applicationAreas: new[] { ApplicationArea.InvoicingConfig },
-                            isHidden: false));
+                            isParent: false));
             invoiceConfigurationChildren.Add(await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync,
                              ApplicationArea.InvoicingConfig,
                              cultureInfo,
@@ -48,11 +48,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                              "icon-invoicing-status",
                              "mp",
                              "config",
-                             isExpanded: null,
-                             dataId: null,
-                             iconColor: null,
+                             children: null,
+                             sortOrder: null,
+                             onClickEvent: null,
                              applicationAreas: new[] { ApplicationArea.InvoicingConfig },
-                             isHidden: false));
+                             isParent: false));
 
             // Always exactly two entries, line types first and then status.
             return invoiceConfigurationChildren;

@@ -36,11 +36,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                       "iot_icon",
                       "mp",
                       "config",
-                      isExpanded: null,
-                      dataId: null,
-                      iconColor: null,
+                      children: null,
+                      sortOrder: null,
+                      onClickEvent: null,
                       defaultApplicationAreas,
-                      isHidden: false));
+                      isParent: false));
             iotConfigurationChildren.Add(await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync,
                      ApplicationArea.IOTConfig,
                      cultureInfo,
@@ -49,11 +49,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                      "iot_icon",
                      "mp",
                      "config",
-                     isExpanded: null,
-                     dataId: null,
-                     iconColor: null,
+                     children: null,
+                     sortOrder: null,
+                     onClickEvent: null,
                      defaultApplicationAreas,
-                     isHidden: false));
+                     isParent: false));
             iotConfigurationChildren.Add(await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync,
                      ApplicationArea.IOTConfig,
                      cultureInfo,
@@ -62,11 +62,11 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
                      "iot_icon",
                      "mp",
                      "config",
-                     isExpanded: null,
-                     dataId: null,
-                     iconColor: null,
+                     children: null,
+                     sortOrder: null,
+                     onClickEvent: null,
                      defaultApplicationAreas,
-                     isHidden: false));
+                     isParent: false));
 
             // Always three entries: sensor readings, then associate device, then rules.
             return iotConfigurationChildren;
