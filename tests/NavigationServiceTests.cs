@@ -20,5 +20,15 @@ namespace mellevan.web.shared.Tests
             Assert.Equal(new[] { "new/Job/Search", "new/Job/RecurrenceSearch" }, Links(menu[1].Children));
             Assert.Equal(new[] { "old/Quote/Index" }, Links(menu[2].Children));
         }
+
+        [Theory]
+        [InlineData("CanManageProgramTypes,CanManageUnitTypes", new[] { "old/ScheduledProgramType/Index", "old/ScheduledUnitType/Index" })]
+        [InlineData("", new string[0])]
+        public async Task ScheduledConfigurationHoldsTheSchedulingConfigurationPages(string manageFlags, string[] expectedLinks)
+        {
+            var links = await LinksAsync("CanUseWebClient,UserIsInAdminRole,HasSchedulingEnabled,HasSchedulesEnabled,CanReadScheduledPrograms,CanReadScheduledTemplates,CanReadScheduledUnits," + manageFlags, "config config-scheduled");
+
+            Assert.Equal(expectedLinks, links);
+        }
     }
 }

@@ -675,9 +675,9 @@ namespace mellevan.web.shared.navigation.Services
 
 				if (userPermissions.HasSchedulingEnabled && userPermissions.HasSchedulesEnabled)
 				{
-					// Uses the same helper as the scheduled work section, but gated by different
-					// flags and given a different label and class.
-					var scheduledConfigItems = await ScheduledActionNavigationItemHelper.GetScheduledActionItems(userPermissions, cultureInfo, oldWebsiteUrl, newWebsiteUrl, this._languageService, this.GetTagsAsync);
+					// The scheduling configuration entries, gated by different flags than the
+					// scheduled work section and given a different label and class.
+					var scheduledConfigItems = await ScheduledActionConfigItemHelper.GetScheduledActionConfigItems(userPermissions, cultureInfo, oldWebsiteUrl, newWebsiteUrl, this._languageService, this.GetTagsAsync);
 					if (scheduledConfigItems.Any())
 					{
 						var scheduledConfigNavigationItemModel = await NavigationItemHelper.CreateNavigationItemModelAsync(
