@@ -70,7 +70,7 @@ namespace mellevan.web.shared.Tests
             var userPermissions = new UserPermissionModel();
             foreach (var property in typeof(UserPermissionModel).GetProperties())
             {
-                property.SetValue(userPermissions, flags == "*" || flags.Split(',').Contains(property.Name));
+                property.SetValue(userPermissions, flags == "*" || List(flags).Contains(property.Name));
             }
 
             return userPermissions;
@@ -90,6 +90,11 @@ namespace mellevan.web.shared.Tests
         {
             var section = (await MenuAsync(flags)).SingleOrDefault(navigationItemModel => navigationItemModel.ClassName == className);
             return section == null ? new string[0] : Links(section.Children);
+        }
+
+        public static string[] List(string commaSeparated)
+        {
+            return commaSeparated.Split(',', StringSplitOptions.RemoveEmptyEntries);
         }
 
         public static string[] Links(IEnumerable<NavigationItemModel> navigationItemModels)
