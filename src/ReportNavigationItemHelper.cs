@@ -90,8 +90,8 @@ namespace mellevan.web.shared.navigation.Helpers
             else if (userPermissions.HasReportingAccess)
             {
                 // The four standard dashboards are shown only to non-LandaRo users with reporting
-                // access; webAreas differs per dashboard, so the tags fetched through getTagsAsync
-                // differ as well.
+                // access; applicationAreas differs per dashboard, so the tags fetched through
+                // getTagsAsync differ as well.
                 item = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService,
                     getTagsAsync: getTagsAsync,
                     ApplicationArea.CustomerSpecific, cultureInfo,

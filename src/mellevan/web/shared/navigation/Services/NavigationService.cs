@@ -143,11 +143,11 @@ namespace mellevan.web.shared.navigation.Services
 
 			if (string.IsNullOrWhiteSpace(searchQuery))
 			{
-				if (flattenList)
+				if (!flattenList)
 				{
-					// With flattening this sort has already run above, and sorting again on the
-					// same key gives the same order. Without flattening the top-level order is the
-					// order in which the sections were added.
+					// With flattening this sort has already run above; without it the top-level
+					// sections are sorted here, and sections with equal keys keep the order in
+					// which they were added.
 					navigationItemModels = navigationItemModels.OrderByDescending(
 						navigationItemModel => navigationItemModel.SortOrder ?? -1
 					).ToList();
