@@ -42,7 +42,7 @@ namespace mellevan.web.shared.navigation.Helpers
             // without the assets entry. List order follows the order of these blocks.
             if (userPermissions.HasMakeModelAccess)
             {
-                assetAndPartItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Assets, cultureInfo, "page.shared.nav.asset.manufacturer.manufacturerLabel", $"{oldWebsiteUrl}Manufacturer/Index", "icon-assets-manufacturers", "mp", "assets", null, (int?)null, null, new[] { ApplicationArea.Assets });
+                assetAndPartItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Assets, cultureInfo, "page.shared.nav.asset.manufacturer.manufacturerLabel", $"{oldWebsiteUrl}Manufacturer/Index", "icon-assets-manufacturers", "mp", "assets", null, null, null, new[] { ApplicationArea.Assets });
                 assetAndPartChildren.Add(assetAndPartItemChild);
             }
 
@@ -50,13 +50,13 @@ namespace mellevan.web.shared.navigation.Helpers
             // the URL segments differ from the labels.
             if (userPermissions.HasPartsAccess)
             {
-                assetAndPartItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Assets, cultureInfo, "page.shared.nav.asset.part.partLabel", $"{oldWebsiteUrl}AxPart/Index", "icon-assets-parts", "mp", "assets", null, (int?)null, null, new[] { ApplicationArea.Assets });
+                assetAndPartItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Assets, cultureInfo, "page.shared.nav.asset.part.partLabel", $"{oldWebsiteUrl}AxPart/Index", "icon-assets-parts", "mp", "assets", null, null, null, new[] { ApplicationArea.Assets });
                 assetAndPartChildren.Add(assetAndPartItemChild);
             }
 
             if (userPermissions.HasPartCategoriesAccess)
             {
-                assetAndPartItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Assets, cultureInfo, "page.shared.nav.asset.part.categoryLabel", $"{oldWebsiteUrl}AxPartCategory/Index", "icon-assets-parts-categories", "mp", "assets", null, (int?)null, null, new[] { ApplicationArea.Assets });
+                assetAndPartItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Assets, cultureInfo, "page.shared.nav.asset.part.categoryLabel", $"{oldWebsiteUrl}AxPartCategory/Index", "icon-assets-parts-categories", "mp", "assets", null, null, null, new[] { ApplicationArea.Assets });
                 assetAndPartChildren.Add(assetAndPartItemChild);
             }
 

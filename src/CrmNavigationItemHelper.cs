@@ -39,31 +39,31 @@ namespace mellevan.web.shared.navigation.Helpers
                 crmItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.CRM, cultureInfo, "page.shared.nav.crm.customer.customerLabel", $"{oldWebsiteUrl}Customer/Index", "icon-CRM-customer", "mp", "crm", null, 500, null, new[] { ApplicationArea.CRM });
                 crmChildren.Add(crmItemChild);
 
-                crmItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.CRM, cultureInfo, "page.shared.nav.crm.site.siteLabel", $"{oldWebsiteUrl}Site/Index", "icon-CRM-site", "mp", "crm", null, (int?)null, null, new[] { ApplicationArea.CRM });
+                crmItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.CRM, cultureInfo, "page.shared.nav.crm.site.siteLabel", $"{oldWebsiteUrl}Site/Index", "icon-CRM-site", "mp", "crm", null, null, null, new[] { ApplicationArea.CRM });
                 crmChildren.Add(crmItemChild);
 
                 if (userPermissions.HasLocationAccess)
                 {
-                    crmItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.CRM, cultureInfo, "page.shared.nav.crm.location.locationLabel", $"{oldWebsiteUrl}Location/Index", "icon-CRM-location", "mp", "crm", null, (int?)null, null, new[] { ApplicationArea.CRM });
+                    crmItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.CRM, cultureInfo, "page.shared.nav.crm.location.locationLabel", $"{oldWebsiteUrl}Location/Index", "icon-CRM-location", "mp", "crm", null, null, null, new[] { ApplicationArea.CRM });
                     crmChildren.Add(crmItemChild);
 
-                    crmItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.CRM, cultureInfo, "page.shared.nav.crm.subLocation.subLocationLabel", $"{oldWebsiteUrl}SubLocation/Index", "icon-CRM-sublocation", "mp", "crm", null, (int?)null, null, new[] { ApplicationArea.CRM });
+                    crmItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.CRM, cultureInfo, "page.shared.nav.crm.subLocation.subLocationLabel", $"{oldWebsiteUrl}SubLocation/Index", "icon-CRM-sublocation", "mp", "crm", null, null, null, new[] { ApplicationArea.CRM });
                     crmChildren.Add(crmItemChild);
                 }
             }
 
             if (userPermissions.HasRegionAccess)
             {
-                crmItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.CRM, cultureInfo, "page.shared.nav.crm.region.parentRegionLabel", $"{oldWebsiteUrl}ParentRegion/Index", "icon-CRM-parent-regions", "mp", "crm", null, (int?)null, null, new[] { ApplicationArea.CRM });
+                crmItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.CRM, cultureInfo, "page.shared.nav.crm.region.parentRegionLabel", $"{oldWebsiteUrl}ParentRegion/Index", "icon-CRM-parent-regions", "mp", "crm", null, null, null, new[] { ApplicationArea.CRM });
                 crmChildren.Add(crmItemChild);
 
-                crmItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.CRM, cultureInfo, "page.shared.nav.crm.region.regionLabel", $"{oldWebsiteUrl}Region/Index", "icon-CRM-regions", "mp", "crm", null, (int?)null, null, new[] { ApplicationArea.CRM });
+                crmItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.CRM, cultureInfo, "page.shared.nav.crm.region.regionLabel", $"{oldWebsiteUrl}Region/Index", "icon-CRM-regions", "mp", "crm", null, null, null, new[] { ApplicationArea.CRM });
                 crmChildren.Add(crmItemChild);
             }
 
             if (userPermissions.HasDepotAccess)
             {
-                crmItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.CRM, cultureInfo, "page.shared.nav.crm.depotLabel", $"{oldWebsiteUrl}Depot/Index", "icon-CRM-depots", "mp", "crm", null, (int?)null, null, new[] { ApplicationArea.CRM });
+                crmItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.CRM, cultureInfo, "page.shared.nav.crm.depotLabel", $"{oldWebsiteUrl}Depot/Index", "icon-CRM-depots", "mp", "crm", null, null, null, new[] { ApplicationArea.CRM });
                 crmChildren.Add(crmItemChild);
             }
 
@@ -95,7 +95,7 @@ namespace mellevan.web.shared.navigation.Helpers
             {
                 // Requests and contacts both use the generic icon-account icon, so the two entries
                 // look the same in the menu.
-                crmItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.CRM, cultureInfo, "page.shared.nav.crm.request.requestLabel", $"{oldWebsiteUrl}Request/Index", "icon-account", "mp", "crm", null, (int?)null, null, new[] { ApplicationArea.CRM });
+                crmItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.CRM, cultureInfo, "page.shared.nav.crm.request.requestLabel", $"{oldWebsiteUrl}Request/Index", "icon-account", "mp", "crm", null, null, null, new[] { ApplicationArea.CRM });
                 crmChildren.Add(crmItemChild);
             }
 
@@ -103,7 +103,7 @@ namespace mellevan.web.shared.navigation.Helpers
             // again here because this block is outside the customer block above.
             if (userPermissions.HasCustomerAccess && userPermissions.HasCrmContactsEnabled)
             {
-                crmItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.CRM, cultureInfo, "page.shared.nav.crm.contactLabel", $"{oldWebsiteUrl}CRMContact/Index", "icon-account", "mp", "crm", null, (int?)null, null, new[] { ApplicationArea.CRM });
+                crmItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.CRM, cultureInfo, "page.shared.nav.crm.contactLabel", $"{oldWebsiteUrl}CRMContact/Index", "icon-account", "mp", "crm", null, null, null, new[] { ApplicationArea.CRM });
                 crmChildren.Add(crmItemChild);
             }
 

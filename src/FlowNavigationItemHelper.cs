@@ -30,7 +30,7 @@ namespace mellevan.web.shared.navigation.Helpers
             IList<NavigationItemModel> flowChildren = new List<NavigationItemModel>();
             // The owning area is WorkOrders, not a flow-specific value. The entry is tagged with
             // WorkOrders and System, and it links to the legacy qxAudit page.
-            NavigationItemModel flowItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.WorkOrders, cultureInfo, "page.shared.nav.flow.flowLabel", $"{oldWebsiteUrl}qxAudit/Index", "flows", "mp", "flows", null, (int?)null, null, new[] { ApplicationArea.WorkOrders, ApplicationArea.System });
+            NavigationItemModel flowItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.WorkOrders, cultureInfo, "page.shared.nav.flow.flowLabel", $"{oldWebsiteUrl}qxAudit/Index", "flows", "mp", "flows", null, null, null, new[] { ApplicationArea.WorkOrders, ApplicationArea.System });
             flowChildren.Add(flowItemChild);
             return flowChildren;
         }

@@ -30,18 +30,18 @@ namespace mellevan.web.shared.navigation.Helpers
             IList<NavigationItemModel> invoicingChildren = new List<NavigationItemModel>();
             // All entries use the Invoicing area, prefix and tag. Only the label key, legacy path
             // and icon differ between them.
-            NavigationItemModel invoicingItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Invoicing, cultureInfo, "page.shared.nav.invoicing.readyToInvoiceLabel", $"{oldWebsiteUrl}Invoice/ReadyForInvoice", "icon-invoicing-ready-to-invoice", "mp", "invoicing", null, (int?)null, null, new[] { ApplicationArea.Invoicing });
+            NavigationItemModel invoicingItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Invoicing, cultureInfo, "page.shared.nav.invoicing.readyToInvoiceLabel", $"{oldWebsiteUrl}Invoice/ReadyForInvoice", "icon-invoicing-ready-to-invoice", "mp", "invoicing", null, null, null, new[] { ApplicationArea.Invoicing });
             invoicingChildren.Add(invoicingItemChild);
 
-            invoicingItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Invoicing, cultureInfo, "page.shared.nav.invoicing.searchLabel", $"{oldWebsiteUrl}Invoice/Index", "icon-invoicing-search", "mp", "invoicing", null, (int?)null, null, new[] { ApplicationArea.Invoicing });
+            invoicingItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Invoicing, cultureInfo, "page.shared.nav.invoicing.searchLabel", $"{oldWebsiteUrl}Invoice/Index", "icon-invoicing-search", "mp", "invoicing", null, null, null, new[] { ApplicationArea.Invoicing });
             invoicingChildren.Add(invoicingItemChild);
 
-            invoicingItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Invoicing, cultureInfo, "page.shared.nav.invoicing.lineTypeLabel", $"{oldWebsiteUrl}InvoiceLineTypes/Index", "icon-invoicing-line-types", "mp", "invoicing", null, (int?)null, null, new[] { ApplicationArea.Invoicing });
+            invoicingItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Invoicing, cultureInfo, "page.shared.nav.invoicing.lineTypeLabel", $"{oldWebsiteUrl}InvoiceLineTypes/Index", "icon-invoicing-line-types", "mp", "invoicing", null, null, null, new[] { ApplicationArea.Invoicing });
             invoicingChildren.Add(invoicingItemChild);
 
             // Every call awaits in turn, so the entries are created one after another and the list
             // order matches the call order.
-            invoicingItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Invoicing, cultureInfo, "page.shared.nav.invoicing.statusLabel", $"{oldWebsiteUrl}InvoiceStatus/Index", "icon-invoicing-status", "mp", "invoicing", null, (int?)null, null, new[] { ApplicationArea.Invoicing });
+            invoicingItemChild = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Invoicing, cultureInfo, "page.shared.nav.invoicing.statusLabel", $"{oldWebsiteUrl}InvoiceStatus/Index", "icon-invoicing-status", "mp", "invoicing", null, null, null, new[] { ApplicationArea.Invoicing });
             invoicingChildren.Add(invoicingItemChild);
             return invoicingChildren;
         }
