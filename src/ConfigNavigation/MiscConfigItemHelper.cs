@@ -59,8 +59,8 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
             {
                 // The link points at a QxColour page although the label key is under job config.
                 // Keep the key and the URL in step if either is renamed.
-                NavigationItemModel quoteConfigurationColour = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Asset, cultureInfo, "page.shared.nav.job.config.colourLabel", oldWebsiteUrl + "QxColour/Index", "icon-config-misc-colours", "mp", "config", null, null, null, applicationAreas);
-                miscConfigurationChildren.Add(quoteConfigurationColour);
+                NavigationItemModel configurationMiscColour = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Asset, cultureInfo, "page.shared.nav.job.config.colourLabel", oldWebsiteUrl + "QxColour/Index", "icon-config-misc-colours", "mp", "config", null, null, null, applicationAreas);
+                miscConfigurationChildren.Add(configurationMiscColour);
             }
 
             // Miscellaneous
@@ -125,8 +125,8 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
 
 
                 // Camera Quality Setting
-                NavigationItemModel asbestosConfigurationCameraQualitySetting = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Asset, cultureInfo, "page.shared.nav.misc.config.cameraQualitySettingLabel", oldWebsiteUrl + "CameraQualitySetting/Index", "icon-config-misc", "mp", "config", null, null, null, applicationAreas);
-                miscConfigurationChildren.Add(asbestosConfigurationCameraQualitySetting);
+                NavigationItemModel configurationMiscCameraQualitySetting = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Asset, cultureInfo, "page.shared.nav.misc.config.cameraQualitySettingLabel", oldWebsiteUrl + "CameraQualitySetting/Index", "icon-config-misc", "mp", "config", null, null, null, applicationAreas);
+                miscConfigurationChildren.Add(configurationMiscCameraQualitySetting);
 
                 // Toggle language string mode.
                 NavigationItemModel configurationMiscToggleLanguageClass = await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync, ApplicationArea.Asset, cultureInfo, "page.shared.nav.misc.config.languageString.toggleModeLabel", "#", "icon-config-misc", "mp", "config", null, null, "mpro.main.toggleLanguageStringsCookie()", applicationAreas);
