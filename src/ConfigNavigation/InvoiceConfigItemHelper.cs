@@ -21,10 +21,6 @@ namespace mellevan.web.shared.navigation.Helpers.ConfigNavigation
         public static async Task<IList<NavigationItemModel>> GetInvoiceConfigItems(UserPermissionModel userPermissions, CultureInfo cultureInfo, string oldWebsiteUrl, string newWebsiteUrl, ILanguageService languageService, System.Func<ApplicationArea[], Task<IList<string>>> getTagsAsync)
         {
             IList<NavigationItemModel> invoiceConfigurationChildren = new List<NavigationItemModel>();
-            // This array is never passed on. Each call below builds its own one-element array
-            // holding the same area, so changing this variable alone changes nothing.
-            ApplicationArea[] defaultApplicationAreas = new[] { ApplicationArea.InvoicingConfig };
-
             // Each entry gets a new array instance, unlike the other helpers, which share one. The
             // content is the same.
             invoiceConfigurationChildren.Add(await NavigationItemHelper.CreateNavigationItemModelAsync(languageService, getTagsAsync,
